@@ -101,7 +101,7 @@ public class ArrowShotBehaviour: ShotBehaviour{
 	private void destroyArrow(){
 		if (!isOnGrass){
 			// Arrows that end in flight are reported to the quest manager; grounded ones are not.
-			GameModel.GetInstance().questManager.handleArrow();
+			GameModel.GetInstance().quest.handleArrow();
 		}
 		// Each hit uses up one pierce; an arrow with 0 or 1 pierce is removed on its first hit.
 		if(--piercing<=0)

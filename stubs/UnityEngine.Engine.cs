@@ -1,0 +1,239 @@
+// Stand-in for the Unity engine (UnityEngine): the frame loop, input, time, levels, player prefs,
+// coroutine waits, Ping and the Social sign-in API. The frame loop is what Unity's player does; the
+// host (example/) drives it with Engine.step and builds each scene that Application.LoadLevel names.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine {
+	/// <summary>Host side: the frame loop.</summary>
+	public static class Engine {
+		internal static List<GameObject> objects = new List<GameObject>();
+		static List<Routine> routines = new List<Routine>();
+		static HashSet<Object> doomed = new HashSet<Object>();
+		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static string pendingLevel;
+		public static int frame, levelFrame;
+		/// <summary>Called with the level's name after Application.LoadLevel has emptied the scene.</summary>
+		public static Action<string> levelLoaded;
+
+		class Routine { public MonoBehaviour owner; public IEnumerator body; public object wait; public int frame; }
+
+		public static IEnumerable<GameObject> live() { return objects.Where(g => g.inScene); }
+
+		public static IEnumerable<GameObject> all() { return objects; }
+
+		public static void reset() {
+			objects.Clear(); routines.Clear(); doomed.Clear();
+			pendingLevel = null;
+			frame = levelFrame = 0;
+		}
+
+		public static void step() {
+			Input.beginFrame();
+			List<MonoBehaviour> behaviours = live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			foreach (MonoBehaviour mb in behaviours) {
+				if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; call(mb, "Start", null); }
+			}
+			foreach (MonoBehaviour mb in behaviours) {
+				if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) call(mb, "Update", null);
+			}
+			resume(r => r.wait == null && r.frame < frame || r.wait is WaitForSeconds && Time.timeSinceLevelLoad >= ((WaitForSeconds)r.wait).until);
+			resume(r => r.wait is WaitForEndOfFrame && r.frame <= frame);
+			foreach (Object o in doomed.ToList()) remove(o);
+			doomed.Clear();
+			foreach (AudioSource source in live().SelectMany(g => g.components).OfType<AudioSource>()) {
+				if (source.isPlaying) source.time = (source.time + 1f / 60f) % source.clip.length;
+			}
+			frame++;
+			levelFrame++;
+			if (pendingLevel != null) {
+				string level = pendingLevel;
+				pendingLevel = null;
+				foreach (GameObject g in objects) g.destroyed = true;
+				objects.Clear();
+				routines.Clear();
+				levelFrame = 0;
+				Application.loadedLevelName = level;
+				if (levelLoaded != null) levelLoaded(level);
+			}
+		}
+
+		static void resume(Func<Routine, bool> due) {
+			foreach (Routine r in routines.Where(due).ToList()) {
+				if (!r.owner || !r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
+				advance(r);
+			}
+		}
+
+		static void advance(Routine r) {
+			if (r.body.MoveNext()) {
+				r.wait = r.body.Current;
+				r.frame = frame;
+				if (r.wait is WaitForSeconds) ((WaitForSeconds)r.wait).until = Time.timeSinceLevelLoad + ((WaitForSeconds)r.wait).seconds;
+			} else {
+				routines.Remove(r);
+			}
+		}
+
+		internal static void startCoroutine(MonoBehaviour owner, IEnumerator body) {
+			Routine r = new Routine { owner = owner, body = body };
+			routines.Add(r);
+			advance(r);
+		}
+
+		internal static void loadLevel(string name) { pendingLevel = name; }
+
+		internal static void wake(GameObject g) {
+			if (!g.activeInHierarchy) return;
+			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().Where(m => !m.awoken).ToList()) {
+				mb.awoken = true;
+				call(mb, "Awake", null);
+			}
+			foreach (Transform child in g.transform.children.ToList()) wake(child.gameObject);
+		}
+
+		internal static void destroyLater(Object o) { if (o) doomed.Add(o); }
+
+		static void remove(Object o) {
+			GameObject g = o as GameObject;
+			if (g == null) {
+				o.destroyed = true;
+				if (o is Component) ((Component)o).gameObject.components.Remove((Component)o);
+				return;
+			}
+			foreach (Transform child in g.transform.children.ToList()) remove(child.gameObject);
+			g.destroyed = true;
+			foreach (Component c in g.components) c.destroyed = true;
+			g.transform.parent = null;
+			objects.Remove(g);
+		}
+
+		/// <summary>
+		/// Calls the most-derived method of that name, public or private, as Unity does for its messages;
+		/// the argument is passed when the method takes one. Says whether there was such a method.
+		/// </summary>
+		internal static bool call(MonoBehaviour target, string name, object arg) {
+			string key = target.GetType().FullName + ":" + name;
+			MethodInfo method;
+			if (!methods.TryGetValue(key, out method)) {
+				for (Type t = target.GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType) {
+					method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+						.Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+				}
+				methods[key] = method;
+			}
+			if (method == null) return false;
+			try {
+				method.Invoke(target, method.GetParameters().Length == 0 ? null : new object[] { arg });
+			} catch (TargetInvocationException e) {
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Copies a component's fields into its clone: the engine's own state whole, a script's public and
+		/// [SerializeField] fields as Unity serializes them; references into the cloned tree point at the clone.
+		/// </summary>
+		internal static void copyFields(Component from, Component to, Dictionary<object, object> map) {
+			for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					bool engine = t.Assembly == typeof(Engine).Assembly;
+					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType) || !engine && !serialized) continue;
+					object value = f.GetValue(from);
+					object mapped;
+					if (value != null && map.TryGetValue(value, out mapped)) value = mapped;
+					f.SetValue(to, value);
+				}
+			}
+		}
+	}
+
+	public static class Input {
+		static HashSet<object> pending = new HashSet<object>(), now = new HashSet<object>();
+
+		/// <summary>Host side: a key, or "mouse down" / "mouse up", happens in the next frame.</summary>
+		public static void press(object what) { pending.Add(what); }
+
+		internal static void beginFrame() { now = pending; pending = new HashSet<object>(); }
+
+		public static bool GetKeyDown(KeyCode key) { return now.Contains(key); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && now.Contains("mouse down"); }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && now.Contains("mouse up"); }
+	}
+
+	public static class Time {
+		/// <summary>Simulated: 1/60 s a frame since the last level load.</summary>
+		public static float timeSinceLevelLoad { get { return Engine.levelFrame / 60f; } }
+	}
+
+	public static class Application {
+		public static int targetFrameRate = -1;
+		public static string loadedLevelName = string.Empty;
+		public static void LoadLevel(string name) { Engine.loadLevel(name); }
+	}
+
+	public static class PlayerPrefs {
+		static Dictionary<string, object> values = new Dictionary<string, object>();
+		public static int GetInt(string key, int defaultValue = 0) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static string GetString(string key, string defaultValue = "") { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+		public static void SetString(string key, string value) { values[key] = value; }
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static void DeleteAll() { values.Clear(); }
+	}
+
+	public class WaitForSeconds {
+		internal float seconds, until;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class WaitForEndOfFrame { }
+
+	/// <summary>
+	/// One real ICMP echo with a short timeout, sent when the Ping is made. It never goes to the address
+	/// the code names: it goes to the host in the PING_HOST setting, this machine (127.0.0.1) when unset.
+	/// A setting that is no IP address gets no echo, so isDone stays false.
+	/// </summary>
+	public class Ping {
+		public bool isDone { get; private set; }
+
+		public Ping(string address) {
+			IPAddress target;
+			string host = Environment.GetEnvironmentVariable("PING_HOST") ?? "127.0.0.1";
+			if (!IPAddress.TryParse(host, out target)) return;
+			try {
+				using (System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping()) {
+					isDone = ping.Send(target, 1000).Status == System.Net.NetworkInformation.IPStatus.Success;
+				}
+			} catch (System.Net.NetworkInformation.PingException) {
+				isDone = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stand-in for the platform's sign-in service behind Unity's Social API: sign-in succeeds, the
+	/// platform's screens are recorded as shown, and the friends list loads empty.
+	/// </summary>
+	public static class Social {
+		public class LocalUser {
+			public bool authenticated { get; private set; }
+			public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+			public void LoadFriends(Action<bool> callback) { callback(authenticated); }
+		}
+
+		public static LocalUser localUser = new LocalUser();
+		/// <summary>Host side: the platform screen shown last.</summary>
+		public static string shownScreen;
+
+		public static void ShowAchievementsUI() { shownScreen = "achievements"; }
+		public static void ShowLeaderboardUI() { shownScreen = "leaderboard"; }
+	}
+}
