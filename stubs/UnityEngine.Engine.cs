@@ -54,8 +54,7 @@ namespace UnityEngine {
 			if (pendingLevel != null) {
 				string level = pendingLevel;
 				pendingLevel = null;
-				foreach (GameObject g in objects) g.destroyed = true;
-				objects.Clear();
+				foreach (GameObject g in objects.ToList()) remove(g);
 				routines.Clear();
 				levelFrame = 0;
 				Application.loadedLevelName = level;
