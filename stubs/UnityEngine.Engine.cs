@@ -28,7 +28,8 @@ namespace UnityEngine {
 		public static IEnumerable<GameObject> all() { return objects; }
 
 		public static void reset() {
-			objects.Clear(); routines.Clear(); doomed.Clear();
+			foreach (GameObject g in objects.ToList()) remove(g);
+			routines.Clear(); doomed.Clear();
 			pendingLevel = null;
 			frame = levelFrame = 0;
 		}

@@ -70,7 +70,7 @@ public class LogoIntroTests {
 	public void embersRiseFromBelowAndAreGoneAtTheTop() {
 		Host.start("intro");
 		UnityEngine.Object.FindObjectOfType<IntroAnimation>().showEmbers();
-		Host.step(2);
+		Host.step(1);
 		EmberBehaviour[] embers = UnityEngine.Object.FindObjectsOfType<EmberBehaviour>();
 		Assert.Equal(100, embers.Length);
 		Assert.All(embers, e => Assert.InRange(e.transform.position.y, -7f, -4.9f));
