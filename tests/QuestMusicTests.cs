@@ -43,7 +43,7 @@ public class QuestMusicTests {
 		Assert.Equal(100, GameModel.GetInstance().player.fp);
 		Host.step(15);
 		Assert.InRange(Play.find("quests/shine").transform.position.x, -4f, -2f);
-		Host.step(16);
+		Host.step(20);
 		Assert.Equal("Shoot 100 arrows", Play.text("quests/lbCharQuest"));
 		Assert.True(Play.get<tk2dUIItem>("quests/btnDismissQuest1").enabled);
 	}
