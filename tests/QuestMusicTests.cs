@@ -32,7 +32,7 @@ public class QuestMusicTests {
 
 	[Fact]
 	public void dismissingAQuestPays500FamePointsAndShowsTheNextOneOrIsDeclined() {
-		open("characterSelect", "pref fp 600");
+		open("characterSelect", "pref fp 600", "set characterView CharacterView.selectedCharacter archer");
 		Play.run("send quests showInCharSelect", "click quests/btnDismissQuest2");
 		Assert.Equal("Skip this quest for 500 fame points?", Play.text("quests/dismissPopup/lblMessage"));
 		Assert.Equal(-2.2f, Play.find("quests/cursor").transform.position.y, 3);
