@@ -202,7 +202,6 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 		public float length = 120f;
 		public AudioClip(string name) { this.name = name; }
-		public AudioClip() { }
 	}
 
 	public class AudioSource : Behaviour {

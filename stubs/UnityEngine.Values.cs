@@ -14,7 +14,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -58,7 +57,7 @@ namespace UnityEngine {
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
