@@ -146,7 +146,9 @@ public static class Host {
 	/// sprite, clip and frame, text, renderer, health and sound.</summary>
 	public static string dump(string under) {
 		StringBuilder s = new StringBuilder();
-		IEnumerable<GameObject> objects = under == null ? Engine.live() : new[] { find(under) }.Concat(Engine.all().Where(g => path(g).StartsWith(path(find(under)) + "/")));
+		GameObject top = under == null ? null : find(under);
+		string prefix = top == null ? null : path(top) + "/";
+		IEnumerable<GameObject> objects = top == null ? Engine.live() : new[] { top }.Concat(Engine.all().Where(g => path(g).StartsWith(prefix)));
 		foreach (GameObject g in objects.ToList()) {
 			Transform t = g.transform;
 			s.AppendFormat(C, "{0} {1} pos={2} sx={3:0.##} rz={4:0.#}", path(g), g.activeInHierarchy ? "active" : "inactive", t.position, t.localScale.x, t.rotation.eulerAngles.z);

@@ -64,14 +64,12 @@ public static class Scenes {
 	static Transform frame<T>(string name, float x, float y) where T : AbstractIntroAnimation, new() {
 		GameObject frame = obj(name, null, 0, 0, false);
 		frame.AddComponent<T>();
-		actor("character", frame, x, y);
+		actor("character", frame.transform, x, y);
 		return frame.transform;
 	}
 
-	static void actor(string name, Transform frame, float x, float y) { actor(name, frame.gameObject, x, y); }
-
-	static void actor(string name, GameObject frame, float x, float y) {
-		GameObject g = obj(name, frame, x, y);
+	static void actor(string name, Transform frame, float x, float y) {
+		GameObject g = obj(name, frame.gameObject, x, y);
 		add<tk2dSpriteAnimator>(g);
 		g.AddComponent<IntroActor>();
 	}

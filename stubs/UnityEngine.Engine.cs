@@ -28,10 +28,15 @@ namespace UnityEngine {
 		public static IEnumerable<GameObject> all() { return objects; }
 
 		public static void reset() {
-			foreach (GameObject g in objects.ToList()) remove(g);
-			routines.Clear(); doomed.Clear();
+			clearScene();
 			pendingLevel = null;
 			frame = levelFrame = 0;
+		}
+
+		static void clearScene() {
+			foreach (GameObject g in objects.ToList()) remove(g);
+			routines.Clear();
+			doomed.Clear();
 		}
 
 		public static void step() {
@@ -55,8 +60,7 @@ namespace UnityEngine {
 			if (pendingLevel != null) {
 				string level = pendingLevel;
 				pendingLevel = null;
-				foreach (GameObject g in objects.ToList()) remove(g);
-				routines.Clear();
+				clearScene();
 				levelFrame = 0;
 				Application.loadedLevelName = level;
 				if (levelLoaded != null) levelLoaded(level);
