@@ -200,9 +200,9 @@ public static class Scenes {
 		return enemy;
 	}
 
-	static Transform shot<T>(string name, float dx, float dy, float sx, float sy) where T : AbstractMoveEntity, new() {
+	static Transform shot<T>(string name, float dx, float dy, float sx, float sy, bool collider = true) where T : AbstractMoveEntity, new() {
 		GameObject g = prefab(name);
-		g.AddComponent<BoxCollider2D>();
+		if (collider) g.AddComponent<BoxCollider2D>();
 		add<tk2dSpriteAnimator>(g);
 		T shot = g.AddComponent<T>();
 		shot.direction = new Vector2(dx, dy);
@@ -211,7 +211,7 @@ public static class Scenes {
 	}
 
 	static void arrow<T>(string name, int id) where T : ArrowShotBehaviour, new() {
-		Transform t = shot<T>(name, 1, 1, 0, 0);
+		Transform t = shot<T>(name, 1, 1, 0, 0, false);
 		t.GetComponent<Renderer>().spriteSize = new Vector2(0.64f, 0.08f);
 		t.GetComponent<T>().item = GameModel.GetInstance().store.getItemById(id);
 		obj("hitbox", t.gameObject).AddComponent<BoxCollider2D>();
@@ -219,7 +219,7 @@ public static class Scenes {
 
 	static void game() {
 		obj("player", null, -5f, 1f).AddComponent<BoxCollider2D>().gameObject.AddComponent<PlayerControl>();
-		obj("Background-grass").AddComponent<BoxCollider2D>();
+		obj("Background-grass", null, 0, -0.38f).AddComponent<BoxCollider2D>().size = new Vector2(Game.right - Game.left, 1);
 		enemy<EnemyBehaviour>("enemy1", null, 2f, 0.5f, "e_slime", 3, true);
 		enemy<EnemyBehaviour>("enemy2", null, 4f, 0.5f, "e_couatl", 3, false);
 		enemy<EnemyBehaviour>("harpy", null, 3f, 1.5f, "e_harpy", 3, true);

@@ -16,6 +16,7 @@ namespace UnityEngine {
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<Object> doomed = new HashSet<Object>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 		static string pendingLevel;
 		public static int frame, levelFrame;
 		/// <summary>Called with the level's name after Application.LoadLevel has emptied the scene.</summary>
@@ -37,6 +38,7 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToList()) remove(g);
 			routines.Clear();
 			doomed.Clear();
+			contacts.Clear();
 		}
 
 		public static void step() {
@@ -48,6 +50,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in behaviours) {
 				if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) call(mb, "Update", null);
 			}
+			touch();
 			resume(r => r.wait == null && r.frame < frame || r.wait is WaitForSeconds && Time.timeSinceLevelLoad >= ((WaitForSeconds)r.wait).until);
 			resume(r => r.wait is WaitForEndOfFrame && r.frame <= frame);
 			foreach (Object o in doomed.ToList()) remove(o);
@@ -65,6 +68,46 @@ namespace UnityEngine {
 				Application.loadedLevelName = level;
 				if (levelLoaded != null) levelLoaded(level);
 			}
+		}
+
+		/// <summary>
+		/// Unity's 2D trigger messages: two enabled box colliders of different object trees whose
+		/// unturned boxes overlap get OnTriggerEnter2D on the first frame, OnTriggerStay2D on each
+		/// later one.
+		/// </summary>
+		static void touch() {
+			List<BoxCollider2D> boxes = live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < boxes.Count; i++) {
+				for (int j = i + 1; j < boxes.Count; j++) {
+					if (root(boxes[i]) != root(boxes[j]) && overlap(boxes[i], boxes[j])) now.Add((boxes[i], boxes[j]));
+				}
+			}
+			foreach ((Collider2D a, Collider2D b) in now) {
+				string message = contacts.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
+				trigger(a, message, b);
+				trigger(b, message, a);
+			}
+			contacts = now;
+		}
+
+		static Transform root(Component c) {
+			Transform t = c.transform;
+			while (t.parent != null) t = t.parent;
+			return t;
+		}
+
+		static bool overlap(BoxCollider2D a, BoxCollider2D b) {
+			Vector3 pa = a.transform.position, sa = a.transform.localScale, pb = b.transform.position, sb = b.transform.localScale;
+			return Mathf.Abs(pa.x + a.center.x * sa.x - pb.x - b.center.x * sb.x) < (a.size.x * Mathf.Abs(sa.x) + b.size.x * Mathf.Abs(sb.x)) / 2
+				&& Mathf.Abs(pa.y + a.center.y * sa.y - pb.y - b.center.y * sb.y) < (a.size.y * Mathf.Abs(sa.y) + b.size.y * Mathf.Abs(sb.y)) / 2;
+		}
+
+		/// <summary>To the collider's object's scripts and, for a child collider, its parent's.</summary>
+		static void trigger(Collider2D collider, string message, Collider2D other) {
+			Transform parent = collider.transform.parent;
+			IEnumerable<Component> receivers = parent == null ? collider.gameObject.components : collider.gameObject.components.Concat(parent.gameObject.components);
+			foreach (MonoBehaviour mb in receivers.OfType<MonoBehaviour>().ToList()) call(mb, message, other);
 		}
 
 		static void resume(Func<Routine, bool> due) {

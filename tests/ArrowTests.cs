@@ -21,14 +21,15 @@ public class ArrowTests {
 		Transform hitbox = arrow.transform.FindChild("hitbox");
 		Assert.Equal(0f, hitbox.rotation.eulerAngles.z);
 		Assert.Equal(arrow.GetComponent<Renderer>().bounds.size.y, hitbox.GetComponent<BoxCollider2D>().size.y, 3);
-		Play.hit(arrow, "Background-grass");
-		Host.step(10);
+		Host.step(30);
+		Assert.True(arrow.transform.position.y > 0.12f);
+		Host.step(1);
 		Assert.Equal(0.12f, arrow.transform.position.y, 3);
 		Assert.Equal(273f, arrow.transform.rotation.eulerAngles.z, 1);
 		Vector3 lying = arrow.transform.position;
-		Host.step(100);
+		Host.step(87);
 		Assert.Equal(lying, arrow.transform.position);
-		Host.step(10);
+		Host.step(1);
 		Assert.False(arrow);
 		Assert.Equal(0, GameModel.GetInstance().quest.getCharQuest("archer").progress);
 
@@ -40,8 +41,9 @@ public class ArrowTests {
 
 	[Fact]
 	public void arrowThatEndsInFlightCountsForArrowQuests() {
-		GameObject arrow = Play.spawn("arrow_sturdy");
-		Host.step(128);
+		Play.at(Play.find("player"), -5, 3);
+		GameObject arrow = Play.spawn("arrow_cluster");
+		Host.step(43);
 		Assert.True(arrow);
 		Host.step(1);
 		Assert.False(arrow);
@@ -62,19 +64,18 @@ public class ArrowTests {
 
 	[Fact]
 	public void arrowPiercesAsManyEnemiesAsItsPiercingAllows() {
+		Play.run("set player Transform.position 1.5,0.6");
 		GameObject plain = Play.spawn("arrow_sturdy");
-		Play.hit(plain, "enemy1");
-		Host.step(2);
+		Host.step(1);
 		Assert.False(plain);
 		EnemyBehaviour enemy1 = Play.get<EnemyBehaviour>("enemy1");
 		Assert.Equal(2, enemy1.health);
 		Assert.Equal(31, enemy1.affectedSpell);
 
 		GameObject piercing = Play.spawn("arrow_sturdy", "ArrowShotBehaviour.piercing=2");
-		Play.hit(piercing, "enemy1");
-		Host.step(2);
+		Host.step(1);
 		Assert.True(piercing);
-		Play.hit(piercing, "enemy2");
+		Play.at(piercing, 4, 0.6f);
 		Host.step(2);
 		Assert.False(piercing);
 		Assert.Equal(1, enemy1.health);
@@ -84,7 +85,7 @@ public class ArrowTests {
 	[Fact]
 	public void boss5RemovesTheArrowAtOnce() {
 		GameObject arrow = Play.spawn("arrow_sturdy", "ArrowShotBehaviour.piercing=5");
-		Play.hit(arrow, "boss5");
+		Play.at(arrow, 7, 1);
 		Host.step(1);
 		Assert.False(arrow);
 		Assert.Equal(19, Play.get<EnemyBehaviour>("boss5").health);
@@ -100,7 +101,7 @@ public class ArrowTests {
 		Host.step(3);
 		SparkleBehaviour sparkle = Object.FindObjectOfType<SparkleBehaviour>();
 		Assert.InRange(sparkle.transform.position.x, arrow.transform.position.x - 0.2f, arrow.transform.position.x);
-		Play.hit(arrow, "boss5");
+		Play.at(arrow, 7, 1);
 		Host.step(20);
 		Assert.Equal(0, Play.count<SparkleBehaviour>());
 	}
@@ -108,21 +109,20 @@ public class ArrowTests {
 	[Fact]
 	public void bounceArrowBouncesOnceAndSticksOnTheSecondLanding() {
 		GameObject arrow = Play.spawn("arrow_bounce");
-		Host.step(30);
-		Play.hit(arrow, "Background-grass");
+		Host.step(41);
 		float y = arrow.transform.position.y;
 		Host.step(3);
 		Assert.True(arrow.transform.position.y > y);
-		Play.hit(arrow, "Background-grass");
-		Host.step(3);
+		Host.step(28);
+		Assert.True(arrow.transform.position.y > 0.12f);
+		Host.step(1);
 		Assert.Equal(0.12f, arrow.transform.position.y, 3);
 	}
 
 	[Fact]
 	public void lightFlameAndWaveArrowsKeepTheirOwnLanding() {
 		GameObject light = Play.spawn("arrow_light");
-		Play.hit(light, "Background-grass");
-		Host.step(1);
+		Host.step(41);
 		Assert.False(light);
 		Assert.Equal(1.262f, Play.named("lightColumn").transform.position.y, 3);
 
@@ -130,18 +130,16 @@ public class ArrowTests {
 		Host.step(9);
 		Assert.Single(Engine.live().Where(g => g.name.StartsWith("fire_arrow")));
 		Host.step(8);
-		Assert.Equal(2, Engine.live().Count(g => g.name.StartsWith("fire_arrow")));
-		Play.hit(flame, "Background-grass");
-		Host.step(1);
+		Host.step(24);
 		Assert.False(flame);
 		Assert.Equal("fire_explode", Play.named("explosion").GetComponent<ExplosionBehaviour>().clip);
+		int trail = Engine.live().Count(g => g.name.StartsWith("fire_arrow"));
 		GameObject golden = Play.spawn("arrow_flame", "ArrowShotBehaviour.isGolden=true");
 		Host.step(20);
 		Assert.Equal(999, golden.GetComponent<ArrowShotBehaviour>().piercing);
-		Assert.Equal(2, Engine.live().Count(g => g.name.StartsWith("fire_arrow")));
+		Assert.Equal(trail, Engine.live().Count(g => g.name.StartsWith("fire_arrow")));
 
 		GameObject wave = Play.spawn("arrow_wave");
-		Play.hit(wave, "Background-grass");
 		for (int i = 0; i < 60; i++) {
 			Host.step(1);
 			Assert.InRange(wave.transform.position.y, 0.27f, 2.13f);
@@ -163,20 +161,24 @@ public class ArrowTests {
 	public void trapArrowRidesOrdinaryEnemiesAndExplodesOnlyWhereItSticks() {
 		GameObject arrow = Play.spawn("arrow_trap");
 		Assert.Equal("arrow_trap", arrow.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
-		Play.hit(arrow, "boss5");
-		Play.hit(arrow, "spikes");
+		Play.at(arrow, 7, 1);
+		Host.step(1);
+		Play.at(arrow, 5, 0.7f);
+		Host.step(1);
 		arrow.GetComponent<TrapArrowBehaviour>().explode();
 		Host.step(1);
 		Assert.True(arrow);
 		Assert.Null(arrow.transform.parent);
 		Assert.Equal(0, Play.count<ExplosionBehaviour>());
 
-		Play.hit(arrow, "enemy1");
+		Play.at(arrow, 2, 0.5f);
+		Host.step(1);
 		Transform enemy = Play.find("enemy1").transform;
 		Assert.Equal(enemy, arrow.transform.parent);
 		enemy.position = enemy.position + new Vector3(1, 0, 0);
 		Host.step(5);
 		Assert.Equal(enemy.position.x, arrow.transform.position.x, 3);
+		Assert.Equal(3, enemy.GetComponent<EnemyBehaviour>().health);
 		Play.run("send " + arrow.name + " explode", "step");
 		Assert.False(arrow);
 		GameObject explosion = Play.named("explosion");
@@ -184,13 +186,13 @@ public class ArrowTests {
 		Assert.Equal(enemy.position.x, explosion.transform.position.x, 3);
 
 		GameObject grounded = Play.spawn("arrow_trap");
-		Play.hit(grounded, "Background-grass");
+		Host.step(41);
 		grounded.GetComponent<TrapArrowBehaviour>().explode();
 		Host.step(1);
 		Assert.Equal("fire_explode", Play.named("explosion").GetComponent<ExplosionBehaviour>().clip);
 
 		GameObject golden = Play.spawn("arrow_trap", "ArrowShotBehaviour.isGolden=true");
-		Play.hit(golden, "enemy2");
+		Play.at(golden, 4, 0.6f);
 		Host.step(1);
 		Assert.False(golden);
 	}

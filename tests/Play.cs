@@ -15,7 +15,7 @@ static class Play {
 		return shot;
 	}
 
-	public static void hit(GameObject shot, string other) { Host.send(shot, "OnTriggerEnter2D", other); }
+	public static void at(GameObject g, float x, float y) { g.transform.position = new Vector3(x, y, 0); }
 	public static int count<T>() where T : Object { return Object.FindObjectsOfType<T>().Length; }
 	public static List<string> sounds() { return find("sound").GetComponents<AudioSource>()[1].shots; }
 	public static AudioSource music() { return find("sound").GetComponents<AudioSource>()[0]; }

@@ -14,7 +14,8 @@ public class ShotTests {
 	public void ninjaShotDamagesAndVanishes() {
 		GameObject shot = Play.spawn("ninja_shot");
 		Assert.StartsWith("ninjaspell", shot.name);
-		Play.hit(shot, "enemy1");
+		Host.step(29);
+		Assert.True(shot);
 		Host.step(1);
 		Assert.False(shot);
 		Assert.Equal(2, enemy("enemy1").health);
@@ -31,6 +32,21 @@ public class ShotTests {
 		Assert.Equal(-1f, firefox.transform.localScale.x);
 		Assert.False(flame);
 		Assert.Equal(0.64f, Play.named("explosion").transform.position.y, 3);
+	}
+
+	[Fact]
+	public void aShotThatStaysBurnsEveryFrameOfContactAndPassesInactiveEnemies() {
+		EnemyBehaviour enemy1 = enemy("enemy1");
+		Play.find("enemy2").SetActive(false);
+		GameObject fox = Play.spawn("firefox_scroll", "Transform.position=2,0.5");
+		Assert.Equal(2, enemy1.health);
+		Host.step(1);
+		Assert.Equal(1, enemy1.health);
+		Host.step(1);
+		Assert.False(enemy1);
+		Host.step(30);
+		Assert.True(fox.transform.position.x > 4.5f);
+		Assert.Equal(3, enemy("enemy2").health);
 	}
 
 	[Fact]
@@ -64,9 +80,7 @@ public class ShotTests {
 		Host.step(1);
 		Assert.False(log);
 		Assert.Equal("fire_explode", Play.find(logName).GetComponent<ExplosionBehaviour>().clip);
-		GameObject onEnemy = Play.spawn("ninja_bomb");
-		Play.hit(onEnemy, "enemy1");
-		Host.step(1);
+		GameObject onEnemy = Play.spawn("ninja_bomb", "Transform.position=2,0.5");
 		Assert.False(onEnemy);
 		Assert.Equal(2, enemy("enemy1").health);
 	}
@@ -96,14 +110,15 @@ public class ShotTests {
 
 	[Fact]
 	public void knaveTrapDamagesEveryEnemyExplodesOnTheFirstAndIsGoneWhenTheClipEnds() {
-		GameObject trap = Play.spawn("trap");
-		Play.hit(trap, "enemy1");
-		Play.hit(trap, "enemy2");
+		GameObject trap = Play.spawn("trap", "Transform.position=2.6,0.12");
 		Assert.Equal(2, enemy("enemy1").health);
-		Assert.Equal(2, enemy("enemy2").health);
+		Assert.Equal(3, enemy("enemy2").health);
 		Assert.Equal(2.25f, trap.GetComponent<BoxCollider2D>().size.y);
 		Assert.Equal("knave_trap_explode", anim(trap).CurrentClip.name);
-		Host.step(29);
+		Host.step(1);
+		Assert.Equal(2, enemy("enemy1").health);
+		Assert.Equal(2, enemy("enemy2").health);
+		Host.step(28);
 		Assert.True(trap);
 		Host.step(1);
 		Assert.False(trap);
@@ -111,19 +126,16 @@ public class ShotTests {
 
 	[Fact]
 	public void tamerWeaponTakesItsKindFromTheItemAndStunsOrDamages() {
-		GameObject bare = Play.spawn("tamer_weapon");
+		GameObject bare = Play.spawn("tamer_weapon", "Transform.position=3.4,0.5");
 		Assert.Null(anim(bare).CurrentClip);
-		Play.hit(bare, "enemy2");
-		Host.step(1);
 		Assert.True(bare);
 		Assert.Equal(2, enemy("enemy2").health);
-		Play.hit(bare, "enemy1");
+		Play.at(bare, 2, 0.5f);
 		Host.step(1);
 		Assert.False(bare);
 		Assert.True(enemy("enemy1").stunned);
 		Assert.Equal("nimb", Play.find("enemy1/nimb").name);
-		GameObject untamable = Play.spawn("tamer_weapon");
-		Play.hit(untamable, "harpy");
+		Play.spawn("tamer_weapon", "Transform.position=3,1.5");
 		Assert.True(Play.find("jump_arrow").activeSelf);
 		Assert.Equal(2.14f, Play.find("jump_arrow").transform.position.y, 3);
 
@@ -135,11 +147,12 @@ public class ShotTests {
 		Host.step(79);
 		Assert.False(lasso);
 
-		Play.run("send player buy 43");
+		Play.run("send player buy 43", "set player Transform.position -8,1");
 		GameObject boomerang = Play.spawn("tamer_weapon");
 		Host.step(10);
 		Assert.True(boomerang.transform.position.y > 1f);
-		Play.hit(boomerang, "Background-grass");
+		Host.step(35);
+		Assert.True(boomerang);
 		Host.step(1);
 		Assert.False(boomerang);
 	}
@@ -154,13 +167,13 @@ public class ShotTests {
 		Assert.False(couatl);
 
 		GameObject light = Play.spawn("tamer_projectile", "TamerProjectileBehaviour.type=e_couatl2");
-		Play.hit(light, "Background-grass");
+		Host.step(37);
+		Assert.True(light.transform.position.y > 0.12f);
 		Host.step(1);
 		Assert.Equal(0.12f, light.transform.position.y, 3);
 		Assert.Equal(17, Object.FindObjectOfType<SpellShotBehaviour>().type);
 
 		GameObject zombie = Play.spawn("tamer_projectile", "TamerProjectileBehaviour.type=e_zombie");
-		Play.hit(zombie, "player");
 		Host.step(47);
 		Assert.True(zombie);
 		Assert.Equal(1f, zombie.transform.localScale.x);
@@ -168,7 +181,8 @@ public class ShotTests {
 		Assert.Equal(-1f, zombie.transform.localScale.x);
 		Host.step(20);
 		Assert.Equal(-1f, zombie.transform.localScale.x);
-		Play.hit(zombie, "player");
+		Host.step(24);
+		Assert.True(zombie);
 		Host.step(1);
 		Assert.False(zombie);
 
