@@ -170,7 +170,7 @@ public static class Host {
 			}
 			s.AppendLine();
 		}
-		if (under == null) foreach (ADCVideoZone zone in AdManager.zones) s.AppendLine("ad zone " + zone.zoneId + " " + zone.zoneType);
+		if (under == null) foreach (ADCVideoZone zone in AdManager.zones) s.AppendLine("ad zone " + zone.zoneId + " " + zone.zoneType + (AdManager.isConnected ? " connected" : " not connected"));
 		return s.ToString();
 	}
 }

@@ -10,8 +10,7 @@ public class LogoIntroTests {
 		Host.step(1);
 		Assert.True(Play.get<ImmersiveMode>("ImmersiveMode").isImmersive);
 		Assert.Equal(60, Application.targetFrameRate);
-		Assert.Contains("ad zone video_zone Interstitial", Host.dump(null));
-		Assert.True(AdManager.isConnected);
+		Assert.Contains("ad zone video_zone Interstitial connected", Host.dump(null));
 		Host.step(290);
 		Assert.False(Play.find("pixelFrame").activeSelf);
 		Host.step(80);

@@ -14,7 +14,6 @@ public class QuestMusicTests {
 	[Fact]
 	public void characterSelectShowsTheHerosQuestsRanksAndDismissButtons() {
 		open("characterSelect", "pref quest_line_boss 1");
-		Play.run("send quests showInCharSelect");
 		Assert.Equal("quest_icon_archer", Play.sprite("quests/quest_char_icon"));
 		Assert.Equal("Shoot 20 arrows", Play.text("quests/lbCharQuest"));
 		Assert.Equal("No quests left", Play.text("quests/lbBossQuest"));
@@ -25,15 +24,14 @@ public class QuestMusicTests {
 		Assert.False(Play.find("quests/questprogress1").activeSelf);
 		Play.run("click quests/btnDismissQuest3");
 		Assert.False(Play.find("quests/dismissPopup").activeSelf);
-		Game.isBossRush = true;
-		Play.run("send quests showInCharSelect");
+		open("characterSelect", "set - Game.isBossRush true");
 		Assert.False(Play.find("quests").activeSelf);
 	}
 
 	[Fact]
 	public void dismissingAQuestPays500FamePointsAndShowsTheNextOneOrIsDeclined() {
 		open("characterSelect", "pref fp 600", "set characterView CharacterView.selectedCharacter archer");
-		Play.run("send quests showInCharSelect", "click quests/btnDismissQuest2");
+		Play.run("click quests/btnDismissQuest2");
 		Assert.Equal("Skip this quest for 500 fame points?", Play.text("quests/dismissPopup/lblMessage"));
 		Assert.Equal(-2.2f, Play.find("quests/cursor").transform.position.y, 3);
 		Play.run("click quests/dismissPopup/btnNo");
@@ -53,7 +51,7 @@ public class QuestMusicTests {
 	[InlineData("ru", 3f)]
 	public void withoutFamePointsTheNoMoneyPopupOffersTheTavern(string language, float scale) {
 		open("characterSelect", "pref language " + language);
-		Play.run("send quests showInCharSelect", "click quests/btnDismissQuest1", "click quests/dismissPopup/btnYes");
+		Play.run("click quests/btnDismissQuest1", "click quests/dismissPopup/btnYes");
 		Assert.Equal("Not enough fame points.", Play.text("quests/noMoneyPopup/lblMessage"));
 		Assert.Equal("Buy more", Play.text("quests/noMoneyPopup/btnYes/label"));
 		Assert.Equal("Not now", Play.text("quests/noMoneyPopup/btnNo/label"));
