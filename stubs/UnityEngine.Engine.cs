@@ -76,11 +76,12 @@ namespace UnityEngine {
 		/// later one.
 		/// </summary>
 		static void touch() {
-			List<BoxCollider2D> boxes = live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+			List<(BoxCollider2D collider, Transform root, Bounds box)> boxes = live().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+				.OfType<BoxCollider2D>().Where(c => c.enabled).Select(c => (c, c.transform.root, box(c))).ToList();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Count; i++) {
 				for (int j = i + 1; j < boxes.Count; j++) {
-					if (root(boxes[i]) != root(boxes[j]) && overlap(boxes[i], boxes[j])) now.Add((boxes[i], boxes[j]));
+					if (boxes[i].root != boxes[j].root && overlap(boxes[i].box, boxes[j].box)) now.Add((boxes[i].collider, boxes[j].collider));
 				}
 			}
 			foreach ((Collider2D a, Collider2D b) in now) {
@@ -91,16 +92,17 @@ namespace UnityEngine {
 			contacts = now;
 		}
 
-		static Transform root(Component c) {
-			Transform t = c.transform;
-			while (t.parent != null) t = t.parent;
-			return t;
+		/// <summary>The unturned box: the position plus center times the scale, size times the scale's absolute value.</summary>
+		static Bounds box(BoxCollider2D c) {
+			Vector3 p = c.transform.position, s = c.transform.localScale;
+			return new Bounds {
+				center = new Vector3(p.x + c.center.x * s.x, p.y + c.center.y * s.y, 0),
+				size = new Vector3(c.size.x * Mathf.Abs(s.x), c.size.y * Mathf.Abs(s.y), 0)
+			};
 		}
 
-		static bool overlap(BoxCollider2D a, BoxCollider2D b) {
-			Vector3 pa = a.transform.position, sa = a.transform.localScale, pb = b.transform.position, sb = b.transform.localScale;
-			return Mathf.Abs(pa.x + a.center.x * sa.x - pb.x - b.center.x * sb.x) < (a.size.x * Mathf.Abs(sa.x) + b.size.x * Mathf.Abs(sb.x)) / 2
-				&& Mathf.Abs(pa.y + a.center.y * sa.y - pb.y - b.center.y * sb.y) < (a.size.y * Mathf.Abs(sa.y) + b.size.y * Mathf.Abs(sb.y)) / 2;
+		static bool overlap(Bounds a, Bounds b) {
+			return Mathf.Abs(a.center.x - b.center.x) < (a.size.x + b.size.x) / 2 && Mathf.Abs(a.center.y - b.center.y) < (a.size.y + b.size.y) / 2;
 		}
 
 		/// <summary>To the collider's object's scripts and, for a child collider, its parent's.</summary>

@@ -61,7 +61,7 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		internal bool inScene { get { Transform root = transform; while (root.parent != null) root = root.parent; return !destroyed && !root.gameObject.isPrefab; } }
+		internal bool inScene { get { return !destroyed && !transform.root.gameObject.isPrefab; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null ? !isPrefab : transform.parent.gameObject.activeInHierarchy); } }
 
@@ -162,6 +162,8 @@ namespace UnityEngine {
 				if (value != null) value.children.Add(this);
 			}
 		}
+
+		internal Transform root { get { Transform t = this; while (t.parent != null) t = t.parent; return t; } }
 
 		public Transform FindChild(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 
