@@ -47,7 +47,7 @@ public class LogoBehaviour : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reports connected if the ping finishes within 5 seconds. Otherwise it reports no connection.
+    /// Reports connected if the ping answers within 5 seconds. Otherwise it reports no connection.
     /// </summary>
     private static IEnumerator TestConnection() {
         float startTime = Time.timeSinceLevelLoad;
@@ -55,7 +55,7 @@ public class LogoBehaviour : MonoBehaviour {
 
         while (true) {
             if (ping.isDone) {
-                AdManager.isConnected = true;
+                AdManager.isConnected = ping.time >= 0;
                 yield break;
             }
 

@@ -248,21 +248,25 @@ namespace UnityEngine {
 	/// <summary>
 	/// One real ICMP echo with a short timeout, sent when the Ping is made. It never goes to the address
 	/// the code names: it goes to the host in the PING_HOST setting, this machine (127.0.0.1) when unset.
+	/// Once the echo is sent, isDone is true; time is the round trip in ms, or -1 when it failed.
 	/// A setting that is no IP address gets no echo, so isDone stays false.
 	/// </summary>
 	public class Ping {
 		public bool isDone { get; private set; }
+		public int time { get; private set; }
 
 		public Ping(string address) {
 			IPAddress target;
+			time = -1;
 			string host = Environment.GetEnvironmentVariable("PING_HOST") ?? "127.0.0.1";
 			if (!IPAddress.TryParse(host, out target)) return;
+			isDone = true;
 			try {
 				using (System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping()) {
-					isDone = ping.Send(target, 1000).Status == System.Net.NetworkInformation.IPStatus.Success;
+					System.Net.NetworkInformation.PingReply reply = ping.Send(target, 1000);
+					if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) time = (int)reply.RoundtripTime;
 				}
 			} catch (System.Net.NetworkInformation.PingException) {
-				isDone = false;
 			}
 		}
 	}
