@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class GraveyardBehaviour : AbstractView {
     public const string BASE = "base";
@@ -36,7 +35,7 @@ public class GraveyardBehaviour : AbstractView {
     /// stone.
     /// </summary>
     public void updateGraveStone() {
-        this.updateGraveStone(PrefsManager.getGraveItem("base"), PrefsManager.getGraveItem("bottom"), PrefsManager.getGraveItem("top"), PrefsManager.getScore(), PrefsManager.getLevel(), PrefsManager.getScorePlayer());
+        this.updateGraveStone(PrefsManager.getGraveItem(BASE), PrefsManager.getGraveItem(BOTTOM), PrefsManager.getGraveItem(TOP), PrefsManager.getScore(), PrefsManager.getLevel(), PrefsManager.getScorePlayer());
     }
 
     /// <summary>
@@ -55,69 +54,61 @@ public class GraveyardBehaviour : AbstractView {
         // A single empty item is reused, so its name is set just before each changeStone call. The
         // name picks the slot: "0" is base, "2" is bottom and "1" is top.
         Item emtyItem = game.store.getEmtyItem();
-        if (baseId == -4) {
+        if (baseId == StoreModel.EMPTY) {
             emtyItem.name = "0";
             this.changeStone(emtyItem);
         } else {
-            this.changeStone(game.tavern.getItemById(baseId, 2.ToString()));
+            this.changeStone(game.tavern.getItemById(baseId, TavernModel.GRAVE));
         }
-        if (bottomId == -4) {
+        if (bottomId == StoreModel.EMPTY) {
             emtyItem.name = "2";
             this.changeStone(emtyItem);
         } else {
-            this.changeStone(game.tavern.getItemById(bottomId, 2.ToString()));
+            this.changeStone(game.tavern.getItemById(bottomId, TavernModel.GRAVE));
         }
-        if (topId == -4) {
+        if (topId == StoreModel.EMPTY) {
             emtyItem.name = "1";
             this.changeStone(emtyItem);
         } else {
-            this.changeStone(game.tavern.getItemById(topId, 2.ToString()));
+            this.changeStone(game.tavern.getItemById(topId, TavernModel.GRAVE));
         }
         // Left-pads with '-' to six places, e.g. 1234 becomes "--1234". Each '-' hides one digit
         // sprite.
-        string text = s.ToString().PadLeft(6, "-" [0]);
-        Transform transform = GameObject.Find("gravestone").transform.FindChild("lblScore");
-        {
-            transform.FindChild("comma").renderer.enabled = true;
-            Vector3 position = transform.transform.position;
-            position.x = 0.117f;
-            // Each hidden leading digit shifts the label 0.1 left, e.g. "--1234" moves it to x =
-            // 0.117 - 0.2.
-            float num = 0f;
-            for (int i = 1; i <= 6; i++) {
-                if (text[i - 1] == "-" [0]) {
-                    transform.FindChild("d" + i).renderer.enabled = false;
-                    num += 0.1f;
-                    // The comma sits after the third digit, so it is hidden when that digit is
-                    // blank, i.e. for scores under 1000.
-                    if (i == 3) {
-                        transform.FindChild("comma").renderer.enabled = false;
-                    }
-                } else {
-                    transform.FindChild("d" + i).renderer.enabled = true;
-                    this.updateImageForTransform(transform, "d" + i, string.Concat(new object[]{
-                        "grave_font_0",
-                        text[i - 1]
-                    }));
+        string text = s.ToString().PadLeft(6, '-');
+        Transform label = GameObject.Find("gravestone").transform.FindChild("lblScore");
+        label.FindChild("comma").renderer.enabled = true;
+        Vector3 position = label.position;
+        position.x = 0.117f;
+        // Each hidden leading digit shifts the label 0.1 left, e.g. "--1234" moves it to x =
+        // 0.117 - 0.2.
+        float shift = 0f;
+        for (int i = 1; i <= 6; i++) {
+            if (text[i - 1] == '-') {
+                label.FindChild("d" + i).renderer.enabled = false;
+                shift += 0.1f;
+                // The comma sits after the third digit, so it is hidden when that digit is
+                // blank, i.e. for scores under 1000.
+                if (i == 3) {
+                    label.FindChild("comma").renderer.enabled = false;
                 }
+            } else {
+                label.FindChild("d" + i).renderer.enabled = true;
+                this.updateImageForTransform(label, "d" + i, "grave_font_0" + text[i - 1]);
             }
-            position.x -= num;
-            transform.transform.position = position;
         }
+        position.x -= shift;
+        label.position = position;
         Debug.Log(level);
         // The level uses the sprites d4..d6, so text index j-4 maps onto them. Levels of more than
         // three digits show only the first three.
-        text = level.ToString().PadLeft(3, "-" [0]);
-        transform = GameObject.Find("gravestone").transform.FindChild("lblLevel");
+        text = level.ToString().PadLeft(3, '-');
+        label = GameObject.Find("gravestone").transform.FindChild("lblLevel");
         for (int j = 4; j <= 6; j++) {
-            if (text[j - 4] == "-" [0]) {
-                transform.FindChild("d" + j).renderer.enabled = false;
+            if (text[j - 4] == '-') {
+                label.FindChild("d" + j).renderer.enabled = false;
             } else {
-                transform.FindChild("d" + j).renderer.enabled = true;
-                this.updateImageForTransform(transform, "d" + j, string.Concat(new object[]{
-                    "grave_font_0",
-                    text[j - 4]
-                }));
+                label.FindChild("d" + j).renderer.enabled = true;
+                this.updateImageForTransform(label, "d" + j, "grave_font_0" + text[j - 4]);
             }
         }
         // The icon sprite is chosen straight from the saved player string.
@@ -168,7 +159,7 @@ public class GraveyardBehaviour : AbstractView {
         this.customize.gameObject.SetActive(false);
         SpriteUtil.enableUI(true);
         string text = "grave_";
-        if (item.id == -4) {
+        if (item.id == StoreModel.EMPTY) {
             if (item.name == "1") {
                 this.stone.FindChild("top").renderer.enabled = false;
             }
@@ -181,16 +172,16 @@ public class GraveyardBehaviour : AbstractView {
             if (item.name == "0") {
                 this.updateImageForTransform(this.stone, "base", "grave_base00");
             }
-        } else if (item.graveType() == "top") {
+        } else if (item.graveType() == TOP) {
             this.stone.FindChild("top").renderer.enabled = true;
             text += "top0";
             text += (item.id - 7);
             this.updateImageForTransform(this.stone, "top", text);
-        } else if (item.graveType() == "base") {
+        } else if (item.graveType() == BASE) {
             text += "base0";
             text += item.id;
             this.updateImageForTransform(this.stone, "base", text);
-        } else if (item.graveType() == "bottom") {
+        } else if (item.graveType() == BOTTOM) {
             this.stone.FindChild("bottom").renderer.enabled = true;
             text += "bottom0";
             text += (item.id - 12);
@@ -207,7 +198,7 @@ public class GraveyardBehaviour : AbstractView {
     /// Unsubscribes itself, so one friends-load event opens the list only once.
     /// </summary>
     private void showFriendList() {
-        FindObjectOfType<ServerManager>().onFriendsLoad -= new Action(showFriendList);
+        FindObjectOfType<ServerManager>().onFriendsLoad -= showFriendList;
         this.friendList.gameObject.SetActive(true);
     }
 
@@ -216,7 +207,7 @@ public class GraveyardBehaviour : AbstractView {
         // response is not missed.
         ServerManager server = FindObjectOfType<ServerManager>();
         if (server) {
-            server.onFriendsLoad += new Action(showFriendList);
+            server.onFriendsLoad += showFriendList;
         }
         game.achievement.openAchievements(null);
     }
@@ -224,7 +215,7 @@ public class GraveyardBehaviour : AbstractView {
     private void openLeaderboards() {
         ServerManager server = FindObjectOfType<ServerManager>();
         if (server) {
-            server.onFriendsLoad += new Action(showFriendList);
+            server.onFriendsLoad += showFriendList;
         }
         game.achievement.openLeaderboard(null);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Holds the item shown by one cell of the picker grid.
@@ -25,66 +24,54 @@ public class PickerView : AbstractView {
     public Transform warningPopup;
 
     void Start() {
-        float num = 0f;
+        float row = 0f;
         for (int i = 0; i < 7; i++) {
             for (int j = 0; j < 3; j++) {
                 // The empty item's name marks the slot for changeStone: 0 is base, 1 is top and 2
                 // is bottom.
-                Item emtyItem = GameModel.GetInstance().store.getEmtyItem();
-                emtyItem.name = j.ToString();
+                Item item = GameModel.GetInstance().store.getEmtyItem();
+                item.name = j.ToString();
                 if (i != 0) {
                     // Catalogue ids run j*6+i, e.g. column 2 of row 1 is id 8.
                     int id = j * 6 + i;
-                    emtyItem = GameModel.GetInstance().tavern.getItemById(id, 2.ToString());
+                    item = GameModel.GetInstance().tavern.getItemById(id, TavernModel.GRAVE);
                 }
-                string text = string.Concat(new object[]{
-                    "grave_icon_",
-                    emtyItem.graveType(),
-                    "_",
-                    (i + 1)
-                });
+                string text = "grave_icon_" + item.graveType() + "_" + (i + 1);
                 // Maps the row type to a screen row: base at y=-1, top at 0 and bottom at -2, each
                 // scaled by 1.2.
                 if (j == 0) {
-                    if (emtyItem.id == -4) {
+                    if (item.id == StoreModel.EMPTY) {
                         text = "grave_icon_base_1";
                     }
-                    num = -1f;
+                    row = -1f;
                 } else if (j == 1) {
-                    if (emtyItem.id == -4) {
+                    if (item.id == StoreModel.EMPTY) {
                         text = "grave_icon_top_1";
                     }
-                    num = 0f;
+                    row = 0f;
                 } else if (j == 2) {
-                    if (emtyItem.id == -4) {
+                    if (item.id == StoreModel.EMPTY) {
                         text = "grave_icon_bottom_1";
                     }
-                    num = -2f;
+                    row = -2f;
                 }
                 Vector3 position = this.transform.position;
                 position.x = i * 1.12f - 3.3f;
-                position.y = num * 1.2f + 0.2f;
+                position.y = row * 1.2f + 0.2f;
                 position.z = -2f;
-                Transform transform = UnityEngine.Object.Instantiate(this.icon, position, Quaternion.identity) as Transform;
-                transform.parent = this.transform;
-                transform.name = string.Concat(new object[]{
-                    "icon_",
-                    i,
-                    "_",
-                    j
-                });
+                Transform cell = Instantiate(this.icon, position, Quaternion.identity) as Transform;
+                cell.parent = this.transform;
+                cell.name = "icon_" + i + "_" + j;
                 // Unsold items get the lock sprite and open the warning instead of applying the
                 // part. The empty item always counts as usable.
-                if (!emtyItem.sold && emtyItem.id != -4) {
+                if (!item.sold && item.id != StoreModel.EMPTY) {
                     text = "grave_screen_picker_icon_lock";
-                    transform.gameObject.GetComponent<tk2dUIItem>().OnClickUIItem += new Action<tk2dUIItem>(clickDisabled);
+                    cell.gameObject.GetComponent<tk2dUIItem>().OnClickUIItem += clickDisabled;
                 } else {
-                    transform.gameObject.GetComponent<tk2dUIItem>().OnClickUIItem += new Action<tk2dUIItem>(clickSlot);
+                    cell.gameObject.GetComponent<tk2dUIItem>().OnClickUIItem += clickSlot;
                 }
-                PickerIcon component = transform.gameObject.GetComponent<PickerIcon>();
-                component.item = emtyItem;
-                tk2dSlicedSprite component2 = transform.FindChild("ButtonGraphic").gameObject.GetComponent<tk2dSlicedSprite>();
-                component2.SetSprite(text);
+                cell.gameObject.GetComponent<PickerIcon>().item = item;
+                cell.FindChild("ButtonGraphic").gameObject.GetComponent<tk2dSlicedSprite>().SetSprite(text);
             }
         }
     }
@@ -95,29 +82,25 @@ public class PickerView : AbstractView {
     void clickDisabled(tk2dUIItem obj) {
         this.warningPopup.gameObject.SetActive(true);
         this.warningPopup.FindChild("lblWarning").GetComponent<tk2dTextMesh>().text = this.locale.textByKey("grave_warn");
-        PickerIcon[] array = UnityEngine.Object.FindObjectsOfType<PickerIcon>();
-        for (int i = 0; i < array.Length; i++) {
-            PickerIcon pickerIcon = array[i];
+        foreach (PickerIcon pickerIcon in FindObjectsOfType<PickerIcon>()) {
             pickerIcon.GetComponent<tk2dUIItem>().enabled = false;
         }
     }
 
     void closeWarning() {
         this.warningPopup.gameObject.SetActive(false);
-        PickerIcon[] array = UnityEngine.Object.FindObjectsOfType<PickerIcon>();
-        for (int i = 0; i < array.Length; i++) {
-            PickerIcon pickerIcon = array[i];
+        foreach (PickerIcon pickerIcon in FindObjectsOfType<PickerIcon>()) {
             pickerIcon.GetComponent<tk2dUIItem>().enabled = true;
         }
-        SoundManager.PlaySound(UnityEngine.Object.FindObjectOfType<GraveAudio>().coinPickup);
+        SoundManager.PlaySound(FindObjectOfType<GraveAudio>().coinPickup);
     }
 
     void clickSlot(tk2dUIItem btn) {
-        PickerIcon component = btn.gameObject.GetComponent<PickerIcon>();
-        UnityEngine.Object.FindObjectOfType<GraveyardBehaviour>().changeStone(component.item);
+        PickerIcon pickerIcon = btn.gameObject.GetComponent<PickerIcon>();
+        FindObjectOfType<GraveyardBehaviour>().changeStone(pickerIcon.item);
         // The part is applied on screen before it is saved to prefs.
-        PrefsManager.saveGraveItem(component.item);
-        SoundManager.PlaySound(UnityEngine.Object.FindObjectOfType<GraveAudio>().coinPickup);
+        PrefsManager.saveGraveItem(pickerIcon.item);
+        SoundManager.PlaySound(FindObjectOfType<GraveAudio>().coinPickup);
     }
 
     void Update() {
