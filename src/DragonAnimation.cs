@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using System;
 
 public class DragonAnimation : AbstractIntroAnimation {
     public Transform title;
@@ -38,7 +36,7 @@ public class DragonAnimation : AbstractIntroAnimation {
         this.title.gameObject.SetActive(true);
         this.title.GetComponent<tk2dSpriteAnimator>().Play("logo");
         // The intro ends when the logo clip finishes.
-        this.title.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(completeIntro);
+        this.title.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = completeIntro;
     }
 
     private void completeIntro(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {

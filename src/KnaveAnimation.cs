@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// The knave runs in while the enemy approaches, and a slow-motion window holds the strike.
@@ -25,7 +24,7 @@ public class KnaveAnimation : AbstractIntroAnimation {
                 this.swoosh.gameObject.SetActive(true);
                 tk2dSpriteAnimator sw = this.swoosh.GetComponent<tk2dSpriteAnimator>();
                 sw.Play();
-                sw.AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(hideSwoosh);
+                sw.AnimationCompleted = hideSwoosh;
                 this.swoosh.transform.position = this.character.transform.position;
             }
             this.character.deltaT = 0.005f;

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using System;
 using System.Collections;
 
 /// <summary>
@@ -35,7 +33,7 @@ public class LogoBehaviour : MonoBehaviour {
 
     void showPixelLogo() {
         this.pixelFrame.FindChild("character").GetComponent<tk2dSpriteAnimator>().Play("pixellogo");
-        this.pixelFrame.FindChild("character").GetComponent<tk2dSpriteAnimator>().AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(hidelogo);
+        this.pixelFrame.FindChild("character").GetComponent<tk2dSpriteAnimator>().AnimationCompleted = hidelogo;
     }
 
     void hidelogo(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Quest panel used in character select, in game and on game over. On game over it replays the
@@ -38,7 +37,7 @@ public class QuestView : AbstractView
 			selectedQuest = btn.name;
 			dismissPopup.gameObject.SetActive(true);
 			dismissPopup.FindChild("lblMessage").GetComponent<tk2dTextMesh>().text = locale.textByKey("quest_skip");
-			SoundManager.PlaySound(UnityEngine.Object.FindObjectOfType<CharselectAudio>().fameBlip);
+			SoundManager.PlaySound(FindObjectOfType<CharselectAudio>().fameBlip);
 			
 			cursor.gameObject.SetActive(true);
 			Vector3 temp = cursor.transform.position;
@@ -52,7 +51,7 @@ public class QuestView : AbstractView
 	
 	private void showNewQuest()
 	{
-		string character = UnityEngine.Object.FindObjectOfType<CharacterView>().selectedCharacter;
+		string character = FindObjectOfType<CharacterView>().selectedCharacter;
 		// selectedQuest was set in dismissQuest. Button 1 is the character quest, 2 the global
 		// quest and 3 the boss quest.
 		if (selectedQuest == "btnDismissQuest1")
@@ -80,7 +79,7 @@ public class QuestView : AbstractView
 			temp1.y = -1.61f - i*0.59f;
 			go.transform.position = temp1;
 			iTween.MoveFrom(go, iTween.Hash("x", -6f, "time", 0.5f, "oncomplete", "showNewQuest", "oncompletetarget", gameObject));
-			SoundManager.PlaySound(UnityEngine.Object.FindObjectOfType<CharselectAudio>().bossDash);
+			SoundManager.PlaySound(FindObjectOfType<CharselectAudio>().bossDash);
 		}
 		else
 		{
@@ -123,7 +122,7 @@ public class QuestView : AbstractView
 		dismissPopup.gameObject.SetActive(false);
 		cursor.gameObject.SetActive(false);
 		SpriteUtil.enableUI(true);
-		SoundManager.PlaySound(UnityEngine.Object.FindObjectOfType<CharselectAudio>().fameBlip);
+		SoundManager.PlaySound(FindObjectOfType<CharselectAudio>().fameBlip);
 	}
 	
 	public void updateQuests(string character)
@@ -138,9 +137,9 @@ public class QuestView : AbstractView
 		{
 			// Id 999 marks a slot with no quest. Its dismiss button is hidden and showRank draws
 			// no swords for it.
-			showDismissBtn("btnDismissQuest1", quests.getCharQuest(character).id < 999);
-			showDismissBtn("btnDismissQuest2", quests.getGlobalQuest().id < 999);
-			showDismissBtn("btnDismissQuest3", quests.getBossQuest().id < 999);
+			showDismissBtn("btnDismissQuest1", quests.getCharQuest(character).id < Quest.NONE);
+			showDismissBtn("btnDismissQuest2", quests.getGlobalQuest().id < Quest.NONE);
+			showDismissBtn("btnDismissQuest3", quests.getBossQuest().id < Quest.NONE);
 		}
 	}
 	
@@ -158,7 +157,7 @@ public class QuestView : AbstractView
 		{
 			Transform temp = transform.FindChild("rank" + i);
 			int rank = quests.getQuestByPos(i).getRank();
-			if (quests.getQuestByPos(i).id == 999)
+			if (quests.getQuestByPos(i).id == Quest.NONE)
 				rank = 0;
 			for (int j = 1; j <= 3; j++)
 			{
@@ -226,7 +225,7 @@ public class QuestView : AbstractView
 	
 	private void showConfirm()
 	{
-		UnityEngine.Object.FindObjectOfType<GameOverView>().showConfirm();
+		FindObjectOfType<GameOverView>().showConfirm();
 		gameObject.SetActive(false);
 	}
 	
@@ -249,7 +248,7 @@ public class QuestView : AbstractView
 		Transform temp = transform.FindChild("questprogress" + curLine);
 		temp.gameObject.SetActive(false);
 		visible("flag" + curLine, true);
-		UnityEngine.Object.FindObjectOfType<StarManager>().showFameStars(transform.FindChild("flag" + curLine).position);
+		FindObjectOfType<StarManager>().showFameStars(transform.FindChild("flag" + curLine).position);
 	}
 	
 	private void showLine()

@@ -12,8 +12,6 @@ public class TamerAnimation : AbstractIntroAnimation {
         } else if (this.character.T >= 0.7f) {
             this.character.deltaT = 0.05f;
         } else if (this.character.T >= 0.55f) {
-            if (this.character.deltaT == 0.0008f) {
-            }
             this.character.deltaT = 0.005f;
         } else if (this.character.T >= 0.52f) {
             this.character.deltaT = 0.0008f;

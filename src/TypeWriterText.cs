@@ -60,16 +60,16 @@ public class TypeWriterText : AbstractView
 			}
 		}
 	}
-	System.Collections.IEnumerator finish(){
-		yield return new UnityEngine.WaitForSeconds(1);
-		UnityEngine.Object.FindObjectOfType<GuiView>().exitGame();
+	IEnumerator finish(){
+		yield return new WaitForSeconds(1);
+		FindObjectOfType<GuiView>().exitGame();
 	}
-	System.Collections.IEnumerator finishNormal(){
-		yield return new UnityEngine.WaitForSeconds(0.1f);
+	IEnumerator finishNormal(){
+		yield return new WaitForSeconds(0.1f);
 		Game.pause = false;
     	renderer.enabled = false;
     	EnemyManager.Instance.pauseSpawn = false;
-		UnityEngine.Object.FindObjectOfType<BgView>().updateBG(8);//character pic
+		FindObjectOfType<BgView>().updateBG(8);//character pic
 		SoundManager.GameAudio.playBG();
 		EnemyManager.Instance.resetSpawn();
 		Game.showFinalText = false;

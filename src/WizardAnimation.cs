@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// The wizard rises while three spooks float up, then the tornado attack plays.
@@ -24,12 +23,10 @@ public class WizardAnimation : AbstractIntroAnimation {
                 this.tornado.gameObject.SetActive(true);
                 tk2dSpriteAnimator t = this.tornado.GetComponent<tk2dSpriteAnimator>();
                 t.Play();
-                t.AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(hideTornado);
+                t.AnimationCompleted = hideTornado;
             }
             this.character.deltaT = 0f;
         } else if (this.character.T >= 0.95f) {
-            if (this.character.deltaT == 0.0008f) {
-            }
             this.character.deltaT = 0.005f;
         } else if (this.character.T >= 0.92f) {
             this.character.deltaT = 0.0008f;
@@ -49,7 +46,7 @@ public class WizardAnimation : AbstractIntroAnimation {
         this.enemy3.anim.Play("spooky2_death");
         // Only the first spook's death clip moves on to the archer frame, so the other two must
         // not outlast it.
-        this.enemy.anim.AnimationCompleted = new Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(onDeath);
+        this.enemy.anim.AnimationCompleted = onDeath;
     }
 
     private void onDeath(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
