@@ -96,7 +96,7 @@ public class StoreView : AbstractView
 			if (selectedItem == item)
 			{
 				// Id -1 is the exit item.
-				if (item.id == -1)
+				if (item.id == StoreModel.EXIT)
 				{
 					//set action to leave
 					exit();
@@ -114,7 +114,7 @@ public class StoreView : AbstractView
 							Game.playerControl().buy(item);
 							// Item 106 stays on sale and its cost rises per purchase: knave +10 up
 							// to 100, archer +15 up to 200, others +5 up to 100.
-							if (item.id != 106)
+							if (item.id != StoreModel.FOOD)
 							{
 								selectedItem = null;
 								item.sold = true;

@@ -14,7 +14,7 @@ public class TamerWeaponBehaviour: ShotBehaviour{
 		name="tamer"+Game.weapon++;
 		type=Game.playerControl().getItem().id;
 		// Type -4 plays no animation.
-		if (type!=-4) anim.Play("weapon"+type);
+		if (type!=StoreModel.EMPTY) anim.Play("weapon"+type);
 		GetComponent<BoxCollider2D>().size=new Vector2(0.3f,0.11f);
 		if (type==43) {
 			direction.y=1;
