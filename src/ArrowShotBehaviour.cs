@@ -38,8 +38,8 @@ public class ArrowShotBehaviour: ShotBehaviour{
 	
 	protected virtual void setSpeed(){
 		// With playerscale 1 this is 4/50 = 0.08 a frame; a scale of -1 fires left.
-		speed.x=(float)4*playerscale/(float)50;
-		speed.y=(float)0.15;
+		speed.x=4*playerscale/50;
+		speed.y=0.15f;
 	}
 	
 	public override void onUpdate(){
@@ -48,7 +48,7 @@ public class ArrowShotBehaviour: ShotBehaviour{
 			// Item 38 arrows get no gravity, no spin and no hitbox resize.
 			if (!(item.id==38)){
 				// Gravity of 0.5/50*0.8 = 0.008 a frame.
-				speed.y-= (float) 0.5/ (float) 50 * (float)0.8;
+				speed.y-= 0.5f/50*0.8f;
 				transform.Rotate(new Vector3(0, 0, 1), -3*playerscale);
 				// The hitbox is kept unrotated and resized to the rendered bounds, so it fits the
 				// tilted sprite.

@@ -15,7 +15,7 @@ public class BounceArrowBehaviour: ArrowShotBehaviour{
 			bounce=true;
 			transform.rotation=Quaternion.identity;
 			transform.Rotate(new Vector3(0, 0, 1), 90-45*playerscale);
-			speed.x=(float)3*playerscale/(float)50;
+			speed.x=3*playerscale/50;
 			speed.y=0.12f;
 		}else{
 			base.onGrass();

@@ -12,7 +12,7 @@ public class ClusterArrowBehaviour: ArrowShotBehaviour{
 		// At 20 frames left, arrows of order 0 and 1 change speed to 2/50 and 6/50, and their
 		// piercing is reset to 1.
 		if (lifespan==20 && order<2){
-			speed.x=(float)(2+order*4)*playerscale/(float)50;
+			speed.x=(2+order*4)*playerscale/50;
 			piercing=1;
 		}
 	}

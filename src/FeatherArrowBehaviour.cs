@@ -7,7 +7,7 @@ public class FeatherArrowBehaviour: ArrowShotBehaviour{
 		}
 		
 		protected override void setSpeed(){
-			speed.x=(float)5*playerscale/(float)50;
-			speed.y=(float)0.15;
+			speed.x=5*playerscale/50;
+			speed.y=0.15f;
 		}
 }

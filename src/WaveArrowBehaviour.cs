@@ -8,11 +8,11 @@ public class WaveArrowBehaviour: ArrowShotBehaviour{
 		transform.rotation = Quaternion.identity;
 		lifespan=-1;
 		// With playerscale 1 the phase starts at 135 degrees and advances 8 degrees a frame.
-		sinAngle=(float)135*playerscale;
+		sinAngle=135*playerscale;
 	}
 	
 	protected override void setSpeed(){
-		speed.x=(float)5*playerscale/(float)50;
+		speed.x=5*playerscale/50;
 		speed.y=0;
 	}
 	
@@ -20,8 +20,8 @@ public class WaveArrowBehaviour: ArrowShotBehaviour{
 		base.onUpdate();
 		// The height follows a sine of amplitude 46/50 = 0.92 around 1.2, giving heights from 0.28
 		// to 2.12.
-		setY((float)Mathf.Sin(Mathf.Deg2Rad*sinAngle)*(float)-46*playerscale/(float)50+(float)1.2);
-		sinAngle+=(float)8*playerscale;
+		setY(Mathf.Sin(Mathf.Deg2Rad*sinAngle)*-46*playerscale/50+1.2f);
+		sinAngle+=8*playerscale;
 	}
 	
 	/// <summary>
