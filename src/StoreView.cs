@@ -73,7 +73,7 @@ public class StoreView : AbstractView
 	private void exit()
 	{
 		SoundManager.PlaySound(SoundManager.GameAudio.shopExit);
-		UnityEngine.Object.FindObjectOfType<GUIManager>().closeStore();
+		FindObjectOfType<GUIManager>().closeStore();
 		SoundManager.PlayLoopSound(SoundManager.GameAudio.bgSound, false, true);
 		GUIManager.isStoreOpened = false;
 	}
